@@ -137,7 +137,7 @@ namespace DataAccess
 
             // Matching ignores case and culture. Results are ordered by latitude, not by name as
             // in the other finders.
-            if (search_mode == SearchMode.startswith)
+            if (search_mode == SearchMode.StartsWith)
             {
                 // find places where the ascii name or any of the alternates start with the search criteria
 
@@ -147,7 +147,7 @@ namespace DataAccess
                     place.asciiname.StartsWith(name, StringComparison.OrdinalIgnoreCase) ||
                     place.alternate_names.ItemStartsWith(name, StringComparison.OrdinalIgnoreCase)); 
             }
-            else if (search_mode == SearchMode.contains)
+            else if (search_mode == SearchMode.Contains)
             {
                 // find places where the ascii name or any of the alternates contains the search criteria
 
