@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 namespace BusinessLogic {
-    using System;
-    using System.Collections.Generic;
     using Model;
     // Facade Pattern
     public class Server {
